@@ -1,0 +1,103 @@
+using System;
+using Boo.Lang;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class Timer : MonoBehaviour
+{
+	[HideInInspector]
+	public float targetTime;
+
+	public GUIStyle style;
+
+	private bool ShowlLabel;
+
+	public Timer()
+	{
+		targetTime = 30f;
+		ShowlLabel = true;
+	}
+
+	public virtual void Start()
+	{
+		guiText.fontStyle = FontStyle.BoldAndItalic;
+		Invoke("ShowTime", 0.5f);
+	}
+
+	public virtual void Update()
+	{
+		targetTime -= Time.deltaTime;
+		// While time remains, the level is won as soon as no object tagged "stag" is left. Unlock
+		// advances only when the selected level is the highest unlocked one, so replaying an
+		// earlier level never raises it.
+		if (targetTime > 0f)
+		{
+			GameObject[] stags = GameObject.FindGameObjectsWithTag("stag");
+			if (stags.Length > 0)
+			{
+				return;
+			}
+			int selectedLevel = PlayerPrefs.GetInt("selectedLevel", 1);
+			int unlockLevel = PlayerPrefs.GetInt("unlockLevel", 1);
+			if (selectedLevel == unlockLevel)
+			{
+				PlayerPrefs.SetInt("unlockLevel", selectedLevel + 1);
+				PlayerPrefs.Save();
+			}
+			Application.LoadLevel("SuccessScene");
+		}
+		// At zero or below, timerEnded decides between success and game over.
+		if (!(targetTime > 0f))
+		{
+			timerEnded();
+		}
+		if (!(targetTime > 6f))
+		{
+			style.normal.textColor = Color.red;
+		}
+	}
+
+	private void ShowTime()
+	{
+		ShowlLabel = true;
+		Invoke("HideTime", 0.5f);
+	}
+
+	private void HideTime()
+	{
+		// ShowTime and HideTime reschedule each other every 0.5 s, so the label blinks only in the
+		// final 6 seconds.
+		if (targetTime <= 6f)
+		{
+			ShowlLabel = false;
+		}
+		Invoke("ShowTime", 0.5f);
+	}
+
+	public virtual void timerEnded()
+	{
+		GameObject[] stags = GameObject.FindGameObjectsWithTag("stag");
+		if (stags.Length > 0)
+		{
+			Application.LoadLevel("GameOverScene");
+			return;
+		}
+		int selectedLevel = PlayerPrefs.GetInt("selectedLevel", 1);
+		int unlockLevel = PlayerPrefs.GetInt("unlockLevel", 1);
+		if (selectedLevel == unlockLevel)
+		{
+			PlayerPrefs.SetInt("unlockLevel", selectedLevel + 1);
+			PlayerPrefs.Save();
+		}
+		Application.LoadLevel("SuccessScene");
+	}
+
+	public virtual void OnGUI()
+	{
+		if (ShowlLabel)
+		{
+			GUI.Label(new Rect((float)(Screen.width / 2), 50f, 150f, 100f), Boo.Lang.Runtime.RuntimeServices.op_Addition("Time Left: ", UnityBuiltins.parseInt(targetTime).ToString()), style);
+		}
+	}
+}

@@ -1,0 +1,65 @@
+using System;
+using System.Collections;
+using Boo.Lang;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class arrowWayPoint : MonoBehaviour
+{
+	public Transform spawnPoints;
+
+	private UnityScript.Lang.Array waypoint;
+
+	private float mesafe;
+
+	private int sayac;
+
+	public virtual void Start()
+	{
+		waypoint = new UnityScript.Lang.Array();
+		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(spawnPoints);
+		try
+		{
+			while (enumerator.MoveNext())
+			{
+				object current = enumerator.Current;
+				if (!(current is Transform))
+				{
+					current = Boo.Lang.Runtime.RuntimeServices.Coerce(current, typeof(Transform));
+				}
+				Transform point = (Transform)current;
+				waypoint.Add(point);
+				UnityRuntimeServices.Update(enumerator, point);
+			}
+		}
+		finally
+		{
+			IDisposable disposable = enumerator as IDisposable;
+			if (disposable != null)
+			{
+				disposable.Dispose();
+			}
+		}
+	}
+
+	public virtual void Update()
+	{
+		Transform[] array = null;
+		// The result includes spawnPoints itself at index 0, so the parent also counts as a
+		// waypoint.
+		array = spawnPoints.GetComponentsInChildren<Transform>();
+		mesafe = Vector3.Distance(transform.position, array[sayac].position);
+		transform.LookAt(array[sayac].position);
+		// Within 10 units the next waypoint is targeted; after the last one, sayac wraps to 0.
+		// This object only turns, it never moves.
+		if (!(mesafe > 10f))
+		{
+			sayac++;
+		}
+		if (sayac >= array.Length)
+		{
+			sayac = 0;
+		}
+	}
+}
