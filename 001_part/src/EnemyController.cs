@@ -61,7 +61,7 @@ public class EnemyController : MonoBehaviour {
 		if (status.hp <= 0) {
 			return;
 		}
-		if(Global.isPause || HealthBar.curHealth<=0)
+		if(restart.isPause || HealthBar.curHealth<=0)
 		{
 			animation.Play(idleAnim.name,PlayMode.StopAll);
 			return ;

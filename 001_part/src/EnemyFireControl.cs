@@ -16,7 +16,7 @@ public class EnemyFireControl : MonoBehaviour {
 		if (status.hp <= 0) {
 			return;
 		}
-		if (Global.isPause || Global.attack || Global.isSucess) {
+		if (restart.isPause || Global.attack || Global.isSucess) {
 			enemyFire.SetActive(false);
 				} else if (Global.attackOnPlayer) {
 			enemyFire.SetActive(true);

@@ -27,7 +27,7 @@ public class GeneratePerachuteEnemies : MonoBehaviour {
 	}
 
 	void Start () {
-		if (Global.isSucess || Global.isPause || Global.attack) {
+		if (Global.isSucess || restart.isPause || Global.attack) {
 			print ("paused !!!!");
 			return;
 		}

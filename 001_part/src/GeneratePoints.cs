@@ -108,7 +108,7 @@ public class GeneratePoints : MonoBehaviour {
 
 	void WalkOnAtATime(){
 
-		if (Global.isPause || Global.attack || Global.isSucess||Global.selectGuns) {
+		if (restart.isPause || Global.attack || Global.isSucess||Global.selectGuns) {
 			return;
 		}
 

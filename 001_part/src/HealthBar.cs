@@ -26,7 +26,7 @@ public class HealthBar : MonoBehaviour {
 	// Update is called once per frame
 	void Update (){
 
-		if (Global.isPause || Global.attack || Global.isSucess||Global.selectGuns) {
+		if (restart.isPause || Global.attack || Global.isSucess||Global.selectGuns) {
 			return;
 				}
 				
