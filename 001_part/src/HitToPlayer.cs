@@ -11,4 +11,11 @@ public class HitToPlayer : MonoBehaviour {
 	void Update () {
 		
 	}
+
+	void OnTriggerEnter (Collider other) {
+		if (other.tag == "Player") {
+			GameController.hitedTime = Time.time;
+			Global.attackOnPlayer = true;
+		}
+	}
 }

@@ -28,6 +28,10 @@ public class Timer : MonoBehaviour
 	public virtual void Update()
 	{
 		targetTime -= Time.deltaTime;
+		if (!(targetTime > 6f))
+		{
+			style.normal.textColor = Color.red;
+		}
 		// While time remains, the level is won as soon as no object tagged "stag" is left. Unlock
 		// advances only when the selected level is the highest unlocked one, so replaying an
 		// earlier level never raises it.
@@ -51,10 +55,6 @@ public class Timer : MonoBehaviour
 		if (!(targetTime > 0f))
 		{
 			timerEnded();
-		}
-		if (!(targetTime > 6f))
-		{
-			style.normal.textColor = Color.red;
 		}
 	}
 
