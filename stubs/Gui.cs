@@ -22,8 +22,9 @@ namespace UnityEngine {
 		public static Matrix4x4 matrix = Matrix4x4.identity;
 		internal static Stack<Vector3> groups = new Stack<Vector3>();
 
+		static Vector3 origin { get { return groups.Count > 0 ? groups.Peek() : Vector3.zero; } }
+
 		static bool Draw(string kind, string name, Rect r) {
-			Vector3 origin = groups.Count > 0 ? groups.Peek() : Vector3.zero;
 			Vector3 min = matrix.MultiplyPoint(origin + new Vector3(r.x, r.y, 0));
 			Vector3 max = matrix.MultiplyPoint(origin + new Vector3(r.x + r.width, r.y + r.height, 0));
 			Rect screen = new Rect(min.x, min.y, max.x - min.x, max.y - min.y);
@@ -42,10 +43,7 @@ namespace UnityEngine {
 
 		public static bool Button(Rect position, Texture image) { return Draw("Button", image.name, position); }
 
-		public static void BeginGroup(Rect position) {
-			Vector3 origin = groups.Count > 0 ? groups.Peek() : Vector3.zero;
-			groups.Push(origin + new Vector3(position.x, position.y, 0));
-		}
+		public static void BeginGroup(Rect position) { groups.Push(origin + new Vector3(position.x, position.y, 0)); }
 
 		public static void EndGroup() { groups.Pop(); }
 	}
