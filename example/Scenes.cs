@@ -113,6 +113,7 @@ public static class Scenes {
 		}
 
 		GameObject hud = new GameObject("HUD");
+		hud.AddComponent<AudioSource>();
 		HealthBar bar = hud.AddComponent<HealthBar>();
 		bar.sking = Skin("EnergyBack", "EnergyFront");
 		bar.EnergyLowsound = new GameObject("EnergyLowSound");

@@ -85,7 +85,8 @@ public class HealthBar : MonoBehaviour {
 
 		if (healthBarLength <= 190f&&healthBarLength>185f){
 			print("energy low");
-			EnergyLowsound.audio.Play ();
+			if(!EnergyLowsound.audio.isPlaying)
+				EnergyLowsound.audio.Play ();
 		}
 
 		if (curHealth > maxHealth)
@@ -106,8 +107,8 @@ public class HealthBar : MonoBehaviour {
 				audio.volume = 1f;
 				EnergyLowsound.audio.Play ();
 			}
+			CancelInvoke("playEnergySound");
 		}
-		CancelInvoke("playEnergySound");
 	}
 
 	public Texture gameOver;
