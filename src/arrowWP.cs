@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using Boo.Lang;
 using UnityEngine;
 using UnityScript.Lang;
@@ -22,36 +21,15 @@ public class arrowWP : MonoBehaviour
 		// GetComponentInChildren checks this object first, so this is its own Transform and the
 		// loop visits its direct children in order.
 		Transform componentInChildren = (Transform)gameObject.GetComponentInChildren(typeof(Transform));
-		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(componentInChildren);
-		try
+		foreach (Transform point in componentInChildren)
 		{
-			while (enumerator.MoveNext())
-			{
-				object current = enumerator.Current;
-				if (!(current is Transform))
-				{
-					current = Boo.Lang.Runtime.RuntimeServices.Coerce(current, typeof(Transform));
-				}
-				Transform point = (Transform)current;
-				Gizmos.color = Color.green;
-				Gizmos.DrawSphere(point.position, 1f);
-				UnityRuntimeServices.Update(enumerator, point);
-				Gizmos.color = Color.yellow;
-				// lastPos persists between draws, so the first segment of each pass starts at the
-				// previous pass's last point.
-				Gizmos.DrawLine(point.position, lastPos);
-				UnityRuntimeServices.Update(enumerator, point);
-				lastPos = point.position;
-				UnityRuntimeServices.Update(enumerator, point);
-			}
-		}
-		finally
-		{
-			IDisposable disposable = enumerator as IDisposable;
-			if (disposable != null)
-			{
-				disposable.Dispose();
-			}
+			Gizmos.color = Color.green;
+			Gizmos.DrawSphere(point.position, 1f);
+			Gizmos.color = Color.yellow;
+			// lastPos persists between draws, so the first segment of each pass starts at the
+			// previous pass's last point.
+			Gizmos.DrawLine(point.position, lastPos);
+			lastPos = point.position;
 		}
 	}
 }

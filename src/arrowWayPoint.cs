@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using Boo.Lang;
 using UnityEngine;
 using UnityScript.Lang;
@@ -18,28 +17,9 @@ public class arrowWayPoint : MonoBehaviour
 	public virtual void Start()
 	{
 		waypoint = new UnityScript.Lang.Array();
-		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(spawnPoints);
-		try
+		foreach (Transform point in spawnPoints)
 		{
-			while (enumerator.MoveNext())
-			{
-				object current = enumerator.Current;
-				if (!(current is Transform))
-				{
-					current = Boo.Lang.Runtime.RuntimeServices.Coerce(current, typeof(Transform));
-				}
-				Transform point = (Transform)current;
-				waypoint.Add(point);
-				UnityRuntimeServices.Update(enumerator, point);
-			}
-		}
-		finally
-		{
-			IDisposable disposable = enumerator as IDisposable;
-			if (disposable != null)
-			{
-				disposable.Dispose();
-			}
+			waypoint.Add(point);
 		}
 	}
 

@@ -9,12 +9,4 @@ namespace UnityScript.Lang {
 	public static class UnityBuiltins {
 		public static int parseInt(float value) { return (int)value; }
 	}
-
-	public static class UnityRuntimeServices {
-		public static IEnumerator GetEnumerator(object obj) { return ((IEnumerable)obj).GetEnumerator(); }
-
-		// Writes a changed value back to the collection; the scripts' values are references.
-		public static void Update(IEnumerator enumerator, object newValue) {
-		}
-	}
 }
