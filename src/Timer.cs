@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -97,7 +96,7 @@ public class Timer : MonoBehaviour
 	{
 		if (ShowlLabel)
 		{
-			GUI.Label(new Rect((float)(Screen.width / 2), 50f, 150f, 100f), Boo.Lang.Runtime.RuntimeServices.op_Addition("Time Left: ", UnityBuiltins.parseInt(targetTime).ToString()), style);
+			GUI.Label(new Rect(Screen.width / 2, 50f, 150f, 100f), "Time Left: " + UnityBuiltins.parseInt(targetTime), style);
 		}
 	}
 }
