@@ -41,8 +41,7 @@ public class restart : MonoBehaviour
 
 	public virtual void Start()
 	{
-		bool flag = true;
-		if (ses == flag)
+		if (ses)
 		{
 			audio.loop = true;
 			audio.Play();
@@ -60,21 +59,20 @@ public class restart : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		bool flag = true;
 		if (isPause)
 		{
-			GUI.DrawTexture(new Rect((float)Screen.width * 0.25f, (float)Screen.height * 0.2f, (float)Screen.width * 0.5f, (float)Screen.height * 0.55f), bgbox);
-			if (GUI.Button(new Rect((float)Screen.width * 0.25f, (float)Screen.height * 0.65f, (float)Screen.width * 0.1f, (float)Screen.height * 0.1f), mainmenu))
+			GUI.DrawTexture(new Rect(Screen.width * 0.25f, Screen.height * 0.2f, Screen.width * 0.5f, Screen.height * 0.55f), bgbox);
+			if (GUI.Button(new Rect(Screen.width * 0.25f, Screen.height * 0.65f, Screen.width * 0.1f, Screen.height * 0.1f), mainmenu))
 			{
 				Application.LoadLevel("mainMenu");
 				isPause = false;
 			}
-			if (GUI.Button(new Rect((float)Screen.width * 0.64f, (float)Screen.height * 0.65f, (float)Screen.width * 0.1f, (float)Screen.height * 0.1f), a))
+			if (GUI.Button(new Rect(Screen.width * 0.64f, Screen.height * 0.65f, Screen.width * 0.1f, Screen.height * 0.1f), a))
 			{
 				Application.LoadLevel(Application.loadedLevel);
 				isPause = false;
 			}
-			if (GUI.Button(new Rect((float)Screen.width * 0.38f, (float)Screen.height * 0.5f, (float)Screen.width * 0.25f, (float)Screen.height * 0.15f), resume))
+			if (GUI.Button(new Rect(Screen.width * 0.38f, Screen.height * 0.5f, Screen.width * 0.25f, Screen.height * 0.15f), resume))
 			{
 				isPause = false;
 			}
@@ -82,28 +80,22 @@ public class restart : MonoBehaviour
 		// Scales a 480x320 layout to the screen, for example doubling the 32-pixel buttons at
 		// 960x640. It applies only to the buttons below. The pause menu above uses screen
 		// fractions.
-		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3((float)Screen.width / 480f, (float)Screen.height / 320f, 1f));
+		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(Screen.width / 480f, Screen.height / 320f, 1f));
 		if (GUI.Button(new Rect(430f, 50f, 32f, 32f), string.Empty, soundStyle))
 		{
-			if (ses == flag)
+			if (ses)
 			{
 				ses = false;
-				int i = 0;
-				AudioSource[] sources = allAudioSources;
-				int length = sources.Length;
-				for (; i < length; i++)
+				foreach (AudioSource source in allAudioSources)
 				{
-					sources[i].Stop();
+					source.Stop();
 				}
 			}
 			else
 			{
-				int j = 0;
-				AudioSource[] sources2 = allAudioSources;
-				int length2 = sources2.Length;
-				for (; j < length2; j++)
+				foreach (AudioSource source in allAudioSources)
 				{
-					sources2[j].Play();
+					source.Play();
 				}
 				ses = true;
 			}
