@@ -24,10 +24,9 @@ public class arrowWayPoint : MonoBehaviour
 
 	public virtual void Update()
 	{
-		Transform[] array = null;
 		// The result includes spawnPoints itself at index 0, so the parent also counts as a
 		// waypoint.
-		array = spawnPoints.GetComponentsInChildren<Transform>();
+		Transform[] array = spawnPoints.GetComponentsInChildren<Transform>();
 		mesafe = Vector3.Distance(transform.position, array[sayac].position);
 		transform.LookAt(array[sayac].position);
 		// Within 10 units the next waypoint is targeted; after the last one, sayac wraps to 0.

@@ -33,13 +33,12 @@ public class followWayPoint : MonoBehaviour
 
 	public virtual void Update()
 	{
-		Transform[] array = null;
-		array = spawnPoints.GetComponentsInChildren<Transform>();
+		Transform[] array = spawnPoints.GetComponentsInChildren<Transform>();
 		mesafe = Vector3.Distance(transform.position, array[sayac].position);
 		transform.LookAt(array[sayac].position);
 		// Translate runs in local space after LookAt, so the step points at the target. For
 		// example, with hiz 5 it moves 0.2 units per frame. hiz must be non-zero.
-		transform.Translate(hi / (float)hiz);
+		transform.Translate(hi / hiz);
 		// The 1-unit arrival radius advances sayac, which wraps to 0 after the last child.
 		if (!(mesafe > 1f))
 		{
