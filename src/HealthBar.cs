@@ -70,7 +70,7 @@ public class HealthBar : MonoBehaviour {
 
 			curHealth = 0;
 			print ("health bar Zero ");
-			isTrue = true;
+			isGameOver = true;
 			Global.attack = true;
 			if(!Global.adbuddzibool)
 			{
@@ -97,7 +97,7 @@ public class HealthBar : MonoBehaviour {
 	
 	}
 
-	private bool isTrue = false;
+	private bool isGameOver = false;
 			 
 	private void playEnergySound(){
 		

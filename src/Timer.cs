@@ -10,12 +10,12 @@ public class Timer : MonoBehaviour
 
 	public GUIStyle style;
 
-	private bool ShowlLabel;
+	private bool showLabel;
 
 	public Timer()
 	{
 		targetTime = 30f;
-		ShowlLabel = true;
+		showLabel = true;
 	}
 
 	public virtual void Start()
@@ -59,7 +59,7 @@ public class Timer : MonoBehaviour
 
 	private void ShowTime()
 	{
-		ShowlLabel = true;
+		showLabel = true;
 		Invoke("HideTime", 0.5f);
 	}
 
@@ -69,7 +69,7 @@ public class Timer : MonoBehaviour
 		// final 6 seconds.
 		if (targetTime <= 6f)
 		{
-			ShowlLabel = false;
+			showLabel = false;
 		}
 		Invoke("ShowTime", 0.5f);
 	}
@@ -94,7 +94,7 @@ public class Timer : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		if (ShowlLabel)
+		if (showLabel)
 		{
 			GUI.Label(new Rect(Screen.width / 2, 50f, 150f, 100f), "Time Left: " + UnityBuiltins.parseInt(targetTime), style);
 		}
