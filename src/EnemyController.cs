@@ -165,11 +165,9 @@ public PatrolBehavior patrolBehavior;
 			if(currentBulletsInMagazine>0){
 
 				animation.Play(attackAnim.name,PlayMode.StopAll);
-				float angle = Vector3.Angle(player.position - transform.position, transform.TransformDirection(Vector3.forward));
 				
 				for(var i=1;i<=totalBulletsFireInSingleShoot;i++)
 				{
-					Vector3 dir = player.position - bulletPosition.position;
 					Transform instantiatedBullet = Instantiate(bullet, bulletPosition.position,player.rotation) as Transform;
 
 					Vector3 _dir=(player.position - bulletPosition.position).normalized*bulletSpeed;

@@ -28,11 +28,6 @@ namespace UnityEngine {
 		public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
 
-		public static float Angle(Vector3 from, Vector3 to) {
-			float m = from.magnitude * to.magnitude;
-			return m < 1e-10f ? 0 : (float)(Math.Acos(Math.Clamp(Dot(from, to) / m, -1, 1)) * 180 / Math.PI);
-		}
-
 		public override string ToString() { return string.Format("({0:0.0}, {1:0.0}, {2:0.0})", x, y, z); }
 	}
 

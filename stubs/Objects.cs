@@ -137,8 +137,6 @@ namespace UnityEngine {
 
 		public void LookAt(Vector3 worldPosition) { forward = worldPosition - position; }
 
-		public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
-
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 	}
 
